@@ -173,5 +173,23 @@ namespace iCAM7000DeviceLib
         [DispId(29)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int Upgrade([In()] [MarshalAs(UnmanagedType.BStr)] string bstrIPAddress, [In()] [MarshalAs(UnmanagedType.BStr)] string bstrSerialNumber, [In()] [MarshalAs(UnmanagedType.BStr)] string bstriCamSoftwareFilePath, [In()] [MarshalAs(UnmanagedType.BStr)] string bstriCamFileSysFilePath);
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetLiveFaceImageEventHandler OnGetLiveFaceImage;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetFaceImageEventHandler OnGetFaceImage;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetIrisImageEventHandler OnGetIrisImage;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetStatusEventHandler OnGetStatus;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetKeypadEventHandler OnGetKeypad;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetWiegandEventHandler OnGetWiegand;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetRangeEventHandler OnGetRange;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetFunctionKeyEventHandler OnGetFunctionKey;
+
+        public virtual extern event _IiCamDeviceControlEvents_OnGetGPIEventHandler OnGetGPI;
     }
 }
