@@ -20,13 +20,13 @@ namespace CalveRio.EPIBuilder
 
 			// Eyes is treated as flags, so a value with both bits set creates a record for the
 			// left eye first, then one for the right.
-			if ((eyes & EyeType.LeftEye) > 0)
+			if ((eyes & EyeType.IRISIDI_LEFT_IRIS) > 0)
 			{
-				AddDefaultInfo(EyeType.LeftEye);
+				AddDefaultInfo(EyeType.IRISIDI_LEFT_IRIS);
 			}
-			if ((eyes & EyeType.RightEye) > 0)
+			if ((eyes & EyeType.IRISIDI_RIGHT_IRIS) > 0)
 			{
-				AddDefaultInfo(EyeType.RightEye);
+				AddDefaultInfo(EyeType.IRISIDI_RIGHT_IRIS);
 			}
 		}
 
@@ -34,7 +34,7 @@ namespace CalveRio.EPIBuilder
 		private void AddDefaultInfo(EyeType eye)
 		{
 			// Only a single eye is accepted, so combined flags are rejected here.
-			if ((eye != EyeType.LeftEye) && (eye != EyeType.RightEye))
+			if ((eye != EyeType.IRISIDI_LEFT_IRIS) && (eye != EyeType.IRISIDI_RIGHT_IRIS))
 			{
 				throw new System.ArgumentException();
 			}

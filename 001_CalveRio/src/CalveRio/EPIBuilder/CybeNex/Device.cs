@@ -5,14 +5,11 @@ namespace CalveRio.EPIBuilder.CybeNex
     using System.Threading;
     using System.Windows.Forms;
 
-    using CalveRio.EPIBuilder.EPIWinAPI;
     using CalveRio.EPIBuilder.IrisIDSupport.IDataSDK;
 
     using EPIIrisInfoLib;
     using iCAM7000DeviceLib;
     using EPIBUILDER;
-    using CalveRio.EPIBuilder.IrisIDSupport.IDataSDK.Models;
-    using CalveRio.EPIBuilder.IrisIDSupport.IDataSDK.Scores;
 
     internal partial class Device
     {
@@ -149,20 +146,20 @@ namespace CalveRio.EPIBuilder.CybeNex
                 // Eyes are tested as flags of eyesToCapture, so BOTH saves right and left. Each
                 // save is tried even if the other fails; when both fail only the left eye's
                 // exception is rethrown.
-                if ((EyeType.RIGHT_EYE & eyesToCapture) != 0)
+                if ((EyeType.IRISIDI_RIGHT_IRIS & eyesToCapture) != 0)
                 {
                     try
                     {
                         // The verify buffers are always null here, as nothing in this method
                         // assigns them.
-                        SaveIrisInfo(EyeType.RIGHT_EYE, rgbRIDImage, rgbRNIDImage);
+                        SaveIrisInfo(EyeType.IRISIDI_RIGHT_IRIS, rgbRIDImage, rgbRNIDImage);
                     } catch (Exception ex) { exError = ex; }
                 }
-                if ((EyeType.LEFT_EYE & eyesToCapture) != 0)
+                if ((EyeType.IRISIDI_LEFT_IRIS & eyesToCapture) != 0)
                 {
                     try
                     {
-                        SaveIrisInfo(EyeType.LEFT_EYE, rgbLIDImage, rgbLNIDImage);
+                        SaveIrisInfo(EyeType.IRISIDI_LEFT_IRIS, rgbLIDImage, rgbLNIDImage);
                     } catch (Exception ex) { exError = ex; }
                 }
 
@@ -211,10 +208,10 @@ namespace CalveRio.EPIBuilder.CybeNex
             int eye;
             switch (eyesToCapture)
             {
-                case EyeType.RIGHT_EYE:
+                case EyeType.IRISIDI_RIGHT_IRIS:
                     eye = (int)iCAM7000DeviceLib.IcamEyeSide.ICAM_EYE_SIDE_RIGHT;
                     break;
-                case EyeType.LEFT_EYE:
+                case EyeType.IRISIDI_LEFT_IRIS:
                     eye = (int)iCAM7000DeviceLib.IcamEyeSide.ICAM_EYE_SIDE_LEFT;
                     break;
                 case EyeType.BOTH:
@@ -295,7 +292,7 @@ namespace CalveRio.EPIBuilder.CybeNex
             Log.Write("iCAM7000: SaveIrisInfo: {0}", eye);
 
             // Only a single eye is accepted; BOTH must be split by the caller.
-            if (eye != EyeType.RIGHT_EYE && eye != EyeType.LEFT_EYE)
+            if (eye != EyeType.IRISIDI_RIGHT_IRIS && eye != EyeType.IRISIDI_LEFT_IRIS)
                 throw new ArgumentException();
 
             // Get the right image object - there better be one, since

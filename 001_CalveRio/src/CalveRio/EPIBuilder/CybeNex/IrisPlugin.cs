@@ -145,6 +145,9 @@ public class IrisPlugin : IEPICaptureDriver
         Log.Write ("iCAM7000Iris: DoCapture");
         try
         {
+            // Without a live session the device is not open yet: open it here.
+            if (CurrentMode != CaptureMode.live)
+                Device.InitIrisDevice (Settings);
             // Uses the settings as last loaded or merged; no dialog is shown.
             Device.DoIrisCapture (Settings.WhichEyes, (EPIBioBIRPurpose) Settings.Purpose);
         }
@@ -578,8 +581,7 @@ public class IrisPlugin : IEPICaptureDriver
         {
             CaptureHwnd = new IntPtr (hWnd);
             CurrentMode = CaptureMode.live;
-            // Only live mode opens the device here; without a window it is left to the capture
-            // call.
+            // Only live mode opens the device here; without a window the capture call opens it.
             Device.InitIrisDevice (Settings);
         }
         return 0;
