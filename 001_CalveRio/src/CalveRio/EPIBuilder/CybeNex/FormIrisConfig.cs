@@ -133,25 +133,25 @@ namespace CalveRio.EPIBuilder.CybeNex
             // 
             // radioBoth
             // 
-            this.radioBoth.AutoSize = true;
             this.radioBoth.Location = new System.Drawing.Point(170, 48);
             this.radioBoth.Name = "radioBoth";
+            this.radioBoth.Size = new System.Drawing.Size(65, 24);
             this.radioBoth.TabIndex = 1;
             this.radioBoth.Text = "Both";
             // 
             // radioLeft
             // 
-            this.radioLeft.AutoSize = true;
             this.radioLeft.Location = new System.Drawing.Point(240, 48);
             this.radioLeft.Name = "radioLeft";
+            this.radioLeft.Size = new System.Drawing.Size(65, 24);
             this.radioLeft.TabIndex = 2;
             this.radioLeft.Text = "Left";
             // 
             // radioRight
             // 
-            this.radioRight.AutoSize = true;
             this.radioRight.Location = new System.Drawing.Point(305, 48);
             this.radioRight.Name = "radioRight";
+            this.radioRight.Size = new System.Drawing.Size(65, 24);
             this.radioRight.TabIndex = 3;
             this.radioRight.Text = "Right";
             // 
