@@ -48,7 +48,6 @@ namespace CalveRio.EPIBuilder.IrisIDSupport.IDataSDK
             if (rgbImage == null)
                 throw new Exception(Strings.ErrIrisGeneral);
 
-            irisInfo.Eye = eye;
             if (fReturnTemplates)
             {
                 byte[] template;
