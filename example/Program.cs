@@ -85,11 +85,14 @@ class Program
 
     static int Capture(IEPICaptureDriver driver, bool fUI, bool fLive)
     {
-        Form preview = null;
+        // The preview control: a borderless panel, all client area, in the host's window
+        Panel preview = null;
         if (fLive)
         {
-            preview = new Form { Text = "Live preview", ClientSize = new System.Drawing.Size(480, 360) };
-            preview.Show();
+            Form window = new Form { Text = "Live preview", ClientSize = new System.Drawing.Size(480, 360) };
+            preview = new Panel { Dock = DockStyle.Fill };
+            window.Controls.Add(preview);
+            window.Show();
             Application.DoEvents();
         }
         // Where the host's installer records its folder, in which the driver looks for its licence
