@@ -129,9 +129,7 @@ public class JobTests : IDisposable
     public void J7_Capture_FillsBothEyes_AndTellsEachMistake()
     {
         TestHost.Scene(true, true);
-        IrisPlugin plugin = new IrisPlugin();
-        TestHost.InitBehindLicence(plugin, 0);
-        plugin.DriverExtraData = null;
+        IrisPlugin plugin = TestHost.NewSession();
         plugin.Capture(0);
         for (int i = 0; i < 2; i++)
         {
@@ -153,9 +151,7 @@ public class JobTests : IDisposable
     static void AssertCaptureFails(Action<EPIIrisSettings> change, string stMessage)
     {
         TestHost.SaveSettings(change);
-        IrisPlugin plugin = new IrisPlugin();
-        TestHost.InitBehindLicence(plugin, 0);
-        plugin.DriverExtraData = null;
+        IrisPlugin plugin = TestHost.NewSession();
         Exception ex = Assert.ThrowsAny<Exception>(() => plugin.Capture(0));
         Assert.Contains(stMessage, ex.Message);
         plugin.CloseDevice(0);
@@ -166,9 +162,7 @@ public class JobTests : IDisposable
     {
         TestHost.SaveSettings(s => s.ShowNumericQualityScore = true);
         TestHost.Scene(true, true);
-        IrisPlugin plugin = new IrisPlugin();
-        TestHost.InitBehindLicence(plugin, 0);
-        plugin.DriverExtraData = null;
+        IrisPlugin plugin = TestHost.NewSession();
         string prompt = null, rating = null;
         TestHost.OnDialog<FormIrisCapture>(form =>
         {
@@ -191,9 +185,7 @@ public class JobTests : IDisposable
     {
         TestHost.SaveSettings(s => s.WhichEyes = EyeType.IRISIDI_LEFT_IRIS);
         TestHost.Scene(false, true);
-        IrisPlugin plugin = new IrisPlugin();
-        TestHost.InitBehindLicence(plugin, 0);
-        plugin.DriverExtraData = null;
+        IrisPlugin plugin = TestHost.NewSession();
         plugin.Capture(0);
         IEPIIrisInfo info = (IEPIIrisInfo)plugin.GetImage(0, 1);
         Assert.Equal(EyeType.IRISIDI_LEFT_IRIS, info.Eye);

@@ -127,7 +127,7 @@ public class RuleTests : IDisposable
     public void CaptureUI_CancelClearsTheEyes()
     {
         TestHost.Scene(true, true);
-        IrisPlugin plugin = NewSession();
+        IrisPlugin plugin = TestHost.NewSession();
         TestHost.OnDialog<FormIrisCapture>(form => Click(form, "btnAccept", "btnCancel"));
         COMException ex = Assert.Throws<COMException>(() => plugin.CaptureUI(0, 0, null, false));
         Assert.Equal((int)eCapUIReturnCode.EPICAP_UI_CANCEL, ex.ErrorCode);
@@ -138,7 +138,7 @@ public class RuleTests : IDisposable
     public void CaptureUI_FailureAbortsWithTheError()
     {
         TestHost.SaveSettings(s => s.IPAddress = "");
-        IrisPlugin plugin = NewSession();
+        IrisPlugin plugin = TestHost.NewSession();
         Exception ex = Assert.ThrowsAny<Exception>(() => plugin.CaptureUI(0, 0, null, false));
         Assert.Equal(Strings.ErrNoIPAddress, ex.Message);
     }
@@ -148,7 +148,7 @@ public class RuleTests : IDisposable
     {
         TestHost.SaveSettings(s => s.ShowNumericQualityScore = true);
         TestHost.Scene(true, true, false);
-        IrisPlugin plugin = NewSession();
+        IrisPlugin plugin = TestHost.NewSession();
         string prompt = null, rating = null;
         Color color = Color.Empty;
         TestHost.OnDialog<FormIrisCapture>(form =>
@@ -173,7 +173,7 @@ public class RuleTests : IDisposable
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(TestHost.SettingsKey, true))
             key.SetValue("MissingReasonStrings", new[] { "Present", "Injured" }, RegistryValueKind.MultiString);
         TestHost.Scene(true, false);
-        IrisPlugin plugin = NewSession();
+        IrisPlugin plugin = TestHost.NewSession();
         TestHost.OnDialog<FormIrisCapture>(form =>
         {
             if (!TestHost.Find(form, "btnScan").Enabled)
@@ -197,13 +197,5 @@ public class RuleTests : IDisposable
             return false;
         ((Button)TestHost.Find(form, stClick)).PerformClick();
         return true;
-    }
-
-    static IrisPlugin NewSession()
-    {
-        IrisPlugin plugin = new IrisPlugin();
-        TestHost.InitBehindLicence(plugin, 0);
-        plugin.DriverExtraData = null;
-        return plugin;
     }
 }

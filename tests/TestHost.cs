@@ -45,6 +45,15 @@ static class TestHost
             device.InitIrisDevice(settings);
     }
 
+    /// <summary>A session without a window, its iris set sized by the saved settings.</summary>
+    public static IrisPlugin NewSession()
+    {
+        IrisPlugin plugin = new IrisPlugin();
+        InitBehindLicence(plugin, 0);
+        plugin.DriverExtraData = null;
+        return plugin;
+    }
+
     /// <summary>Saves the driver's settings: loopback camera, both eyes, 1 s, as changed.</summary>
     public static void SaveSettings(Action<EPIIrisSettings> change = null)
     {
