@@ -41,6 +41,7 @@ namespace CalveRio.EPIBuilder.CybeNex
 
         // Device interfaces
         EPIIrisInfoLib.IEPIIrisSettings Settings;               // Iris settings
+        EPIIrisInfoLib.IEPIFaceCamSettings FaceSettings;        // Face settings
 
         // Device Output
         public DeviceInfoWrapper DeviceInfo;                    // Device information
@@ -323,6 +324,9 @@ namespace CalveRio.EPIBuilder.CybeNex
         {
             Log.Write("iCAM7000: InitFaceDevice");
 
+            // Kept so that each DoFaceCapture can start the stream again
+            FaceSettings = settings;
+
             // Clear out device info state
             DeviceInfo = null;
             m_fCaptureRunning = false;
@@ -362,16 +366,19 @@ namespace CalveRio.EPIBuilder.CybeNex
                 FaceImage = null;
                 m_oImageCaptureRightIrisOrFace = null;
                 m_nFaceImageType = 0;
+                m_fCaptureOK = false;
+
+                // The stream stops once it has sent an image, so a capture after the first one
+                // starts it again.
+                if (!m_fCaptureRunning && FaceSettings != null)
+                    StartFaceCapture(FaceSettings);
 
                 // The trigger is sent on the running auto-capture stream; if InitFaceDevice was
-                // not called or the stream was aborted, m_fCaptureRunning is false, nothing is
-                // sent and the wait below returns at once with the previous m_fCaptureOK.
+                // not called, m_fCaptureRunning is false, nothing is sent and the wait below
+                // returns at once with the capture failed.
                 TriggerFaceCapture();
                 WaitCaptureComplete(0);
 
-                // m_fCaptureOK is not cleared before this capture, so a value left from an earlier
-                // call can pass this check; m_nFaceImageType stays 0 in that case and the switch
-                // below rejects it.
                 if (!m_fCaptureOK)
                 {
                     if (m_stError == null)
@@ -478,8 +485,8 @@ namespace CalveRio.EPIBuilder.CybeNex
                     Log.Write(e);
                     Log.Write(e.StackTrace);
                     ret = -1;
-                    // After an exception the stream is treated as stopped, so later triggers do
-                    // nothing until the face device is set up again.
+                    // After an exception the stream is treated as stopped, so the next
+                    // DoFaceCapture starts it again.
                     m_fCaptureRunning = false;
 
                 }
@@ -553,7 +560,7 @@ namespace CalveRio.EPIBuilder.CybeNex
 
                 case (int)IcamFaceImageType.ICAM_FACE_IMAGE_TYPE_FULL_RES_LANDSCAPE:
                 case (int)IcamFaceImageType.ICAM_FACE_IMAGE_TYPE_LANDSCAPE_JPEG:
-                    return new Size(1920, 2560);     // Landscape (1920x2560)
+                    return new Size(2560, 1920);     // Landscape (2560x1920)
 
                 case (int)IcamFaceImageType.ICAM_FACE_IMAGE_TYPE_GRAY_SCALE:
                     return new Size(480, 640);
