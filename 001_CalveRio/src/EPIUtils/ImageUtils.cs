@@ -133,8 +133,9 @@ namespace EPIUtils
 													System.Drawing.Imaging.ImageLockMode.WriteOnly,
 													image.PixelFormat);
 
-			// The buffer must hold at least width*height*3 bytes, otherwise the copy fails.
-			Marshal.Copy(rgbImage, 0, bmp.Scan0, rgbImage.Length);
+			// The buffer must hold at least width*height*3 bytes, otherwise the copy fails; bytes
+			// past those are not copied.
+			Marshal.Copy(rgbImage, 0, bmp.Scan0, width * height * 3);
 
 			image.UnlockBits(bmp);
 
