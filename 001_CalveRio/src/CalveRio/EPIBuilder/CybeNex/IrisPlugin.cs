@@ -410,6 +410,7 @@ public class IrisPlugin : IEPICaptureDriver
         FormIrisConfig form = new FormIrisConfig (Settings);
         if (!string.IsNullOrEmpty (stCaption)) form.Text = stCaption;
         DialogResult rc = form.ShowDialog ();
+        form.Dispose ();
         if (rc == DialogResult.OK)
         {
             // Saved only on OK; a cancel leaves the stored settings unchanged.
@@ -597,7 +598,7 @@ public class IrisPlugin : IEPICaptureDriver
             if (value is IEPIIrisSettings)
             {
                 // Merge
-                Settings.Merge ((EPIIrisSettings) value);
+                Settings.Merge ((IEPIIrisSettings) value);
             }
 
             // Re-sized for the merged eye choice, then emptied until the next capture.
