@@ -666,11 +666,21 @@ namespace iCAM7000DeviceLib {
 		}
 
 		/// <summary>
-		/// Dispose releases nothing; any connection point that is still advised stays in place
-		/// until its handlers are removed.
+		/// Unadvises every sink that is still subscribed and releases the connection point.
 		/// </summary>
 		public void Dispose() 
 		{
+			lock(this)
+			{
+				if (m_ConnectionPoint != null)
+				{
+					foreach (_IiCamDeviceControlEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+					m_ConnectionPoint = null;
+					m_aEventSinkHelpers = null;
+				}
+			}
 		}
 	}
 }
