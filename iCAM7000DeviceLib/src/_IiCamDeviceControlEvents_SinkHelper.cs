@@ -33,94 +33,94 @@ namespace iCAM7000DeviceLib {
 		/// </summary>
 		public int m_dwCookie;
 
-		public void OnGetLiveFaceImage(int width, int height, object image)
+		public void OnGetLiveFaceImage(int lConnectionID, int lType, object vRGBImage)
 		{
 			// The device calls every event method on every advised sink, so each method forwards
 			// only when this sink's own delegate is set and ignores the event otherwise.
 			if (m_OnGetLiveFaceImageDelegate != null)
 			{
-				m_OnGetLiveFaceImageDelegate(width, height, image);
+				m_OnGetLiveFaceImageDelegate(lConnectionID, lType, vRGBImage);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetFaceImage(int width, int height, int length, object image)
+		public void OnGetFaceImage(int lConnectionID, int lType, int lSize, object vFaceImage)
 		{
 			if (m_OnGetFaceImageDelegate != null)
 			{
-				m_OnGetFaceImageDelegate(width, height, length, image);
+				m_OnGetFaceImageDelegate(lConnectionID, lType, lSize, vFaceImage);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetIrisImage(int width, int height, int firstLength, 
-			object firstImage, int secondLength, object secondImage, object info)
+		public void OnGetIrisImage(int lConnectionID, int lStatus, int lRightImageStatus, 
+			object vRightImage, int lLeftImageStatus, object vLeftImage, object vAuditFaceImage)
 		{
 			if (m_OnGetIrisImageDelegate != null)
 			{
-				m_OnGetIrisImageDelegate(width, height, firstLength, firstImage, secondLength, secondImage, info);
+				m_OnGetIrisImageDelegate(lConnectionID, lStatus, lRightImageStatus, vRightImage, lLeftImageStatus, vLeftImage, vAuditFaceImage);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetStatus(int statusType, int statusCode, int extraCode, int dataLength, object data)
+		public void OnGetStatus(int lConnectionID, int lType, int lValue, int lDataSize, object vData)
 		{
 			if (m_OnGetStatusDelegate != null)
 			{
-				m_OnGetStatusDelegate(statusType, statusCode, extraCode, dataLength, data);
+				m_OnGetStatusDelegate(lConnectionID, lType, lValue, lDataSize, vData);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetKeypad(int keyCode, string keys)
+		public void OnGetKeypad(int lConnectionID, string bstrData)
 		{
 			if (m_OnGetKeypadDelegate != null)
 			{
-				m_OnGetKeypadDelegate(keyCode, keys);
+				m_OnGetKeypadDelegate(lConnectionID, bstrData);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetWiegand(int format, int length, object data)
+		public void OnGetWiegand(int lConnectionID, int lDataSize, object vData)
 		{
 			if (m_OnGetWiegandDelegate != null)
 			{
-				m_OnGetWiegandDelegate(format, length, data);
+				m_OnGetWiegandDelegate(lConnectionID, lDataSize, vData);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetRange(int distance, int minimum, int maximum)
+		public void OnGetRange(int lConnectionID, int lRange, int lDistance)
 		{
 			if (m_OnGetRangeDelegate != null)
 			{
-				m_OnGetRangeDelegate(distance, minimum, maximum);
+				m_OnGetRangeDelegate(lConnectionID, lRange, lDistance);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetFunctionKey(int key, int state, int reserved)
+		public void OnGetFunctionKey(int lConnectionID, int lKey, int lState)
 		{
 			if (m_OnGetFunctionKeyDelegate != null)
 			{
-				m_OnGetFunctionKeyDelegate(key, state, reserved);
+				m_OnGetFunctionKeyDelegate(lConnectionID, lKey, lState);
 				return;
 			}
 			return;
 		}
 
-		public void OnGetGPI(int port, int state, int reserved)
+		public void OnGetGPI(int lConnectionID, int lPort, int lStatus)
 		{
 			if (m_OnGetGPIDelegate != null)
 			{
-				m_OnGetGPIDelegate(port, state, reserved);
+				m_OnGetGPIDelegate(lConnectionID, lPort, lStatus);
 				return;
 			}
 			return;
