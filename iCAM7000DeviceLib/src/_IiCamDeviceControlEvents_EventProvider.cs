@@ -22,16 +22,10 @@ namespace iCAM7000DeviceLib {
 		/// </summary>
 		void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp = null;
-			System.Guid tmpGuid = new System.Guid(new byte[] {
-					0x4F, 0xC1, 0x90, 0xc5, 0x7E, 0x7B, 
-					0xd6, 0x40, 0xA3, 0xA1, 0x6F, 
-					0x3A, 0x41, 0x60, 0xE9, 0x8B
-				});
-			// If the container does not expose this interface, tmp stays null and the Advise that
-			// follows fails.
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			System.Guid guidEvents = typeof(_IiCamDeviceControlEvents).GUID;
+			// If the container does not expose this interface, m_ConnectionPoint stays null and the
+			// Advise that follows fails.
+			m_ConnectionPointContainer.FindConnectionPoint(ref guidEvents, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 			return;
 		}
@@ -75,7 +69,7 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetLiveFaceImage(
 			_IiCamDeviceControlEvents_OnGetLiveFaceImageEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
@@ -84,21 +78,21 @@ namespace iCAM7000DeviceLib {
 					// remained after this one was removed. Each branch breaks immediately after
 					// removing, so the shrunken list is never indexed again.
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							// The null check skips sinks that belong to other event types.
 							// Delegate equality compares target and method, so a new delegate
 							// built from the same method also matches.
 							if ((sinkHelper.m_OnGetLiveFaceImageDelegate != null) && 
 								 sinkHelper.m_OnGetLiveFaceImageDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								// The sink is unadvised only after it leaves the list, using the
 								// cookie saved when it was added.
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
@@ -118,9 +112,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -154,24 +148,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetFaceImage(
 			_IiCamDeviceControlEvents_OnGetFaceImageEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetFaceImageDelegate != null) && 
 								 sinkHelper.m_OnGetFaceImageDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -184,9 +178,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -220,24 +214,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetIrisImage(
 			_IiCamDeviceControlEvents_OnGetIrisImageEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetIrisImageDelegate != null) && 
 								 sinkHelper.m_OnGetIrisImageDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -250,9 +244,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -286,24 +280,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetStatus(
 			_IiCamDeviceControlEvents_OnGetStatusEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetStatusDelegate != null) && 
 								 sinkHelper.m_OnGetStatusDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -316,9 +310,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -352,24 +346,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetKeypad(
 			_IiCamDeviceControlEvents_OnGetKeypadEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetKeypadDelegate != null) && 
 								 sinkHelper.m_OnGetKeypadDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -382,9 +376,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -418,24 +412,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetWiegand(
 			_IiCamDeviceControlEvents_OnGetWiegandEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetWiegandDelegate != null) && 
 								 sinkHelper.m_OnGetWiegandDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -448,9 +442,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -484,24 +478,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetRange(
 			_IiCamDeviceControlEvents_OnGetRangeEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetRangeDelegate != null) && 
 								 sinkHelper.m_OnGetRangeDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -514,9 +508,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -550,24 +544,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetFunctionKey(
 			_IiCamDeviceControlEvents_OnGetFunctionKeyEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetFunctionKeyDelegate != null) && 
 								 sinkHelper.m_OnGetFunctionKeyDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -580,9 +574,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
@@ -616,24 +610,24 @@ namespace iCAM7000DeviceLib {
 		public void remove_OnGetGPI(
 			_IiCamDeviceControlEvents_OnGetGPIEventHandler handler)
 		{
-			int localCounter;
+			int index;
 			lock(this)
 			{
 				if (m_aEventSinkHelpers != null)
 				{
 					int total = m_aEventSinkHelpers.Count;
-					localCounter = 0;
+					index = 0;
 					if (0 < total)
 					{
 						do
 						{
 							_IiCamDeviceControlEvents_SinkHelper sinkHelper =
 									(_IiCamDeviceControlEvents_SinkHelper)
-										m_aEventSinkHelpers[localCounter];
+										m_aEventSinkHelpers[index];
 							if ((sinkHelper.m_OnGetGPIDelegate != null) && 
 								 sinkHelper.m_OnGetGPIDelegate.Equals(handler))
 							{
-								m_aEventSinkHelpers.RemoveAt(localCounter);
+								m_aEventSinkHelpers.RemoveAt(index);
 								m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 
 								if (1 < total)
@@ -646,9 +640,9 @@ namespace iCAM7000DeviceLib {
 
 								break;
 							}
-							localCounter++;
+							index++;
 						}
-						while (localCounter < total);
+						while (index < total);
 					}
 				}
 				return;
