@@ -19,7 +19,7 @@ namespace CalveRio.EPIBuilder.CybeNex
         private const int bitsIrisImage = 8;
 
         // Face stuff
-        private const int faceImagePreviewType = 2;
+        private const int faceImagePreviewType = FaceImagePreviewType.IS_FI_240X320;
         private const int dxFacePreview = 480;
         private const int dyFacePreview = 640;
 
@@ -123,7 +123,7 @@ namespace CalveRio.EPIBuilder.CybeNex
 
                 // Start voice prompts (if enabled)
                 if (this.Settings.VoicePrompts)
-                    ((iCAM7000DeviceLib.IiCamDeviceControl)camDeviceControl).ControlIndicator(
+                    camDeviceControl.ControlIndicator(
                         (int)iCAM7000DeviceLib.IcamDeviceInfoStatusType.ICAM_DEVICE_INFO_STATUS_COMMON_VOICE_GUIDE, (int)iCAM7000DeviceLib.IcamVoiceType.ICAM_VOICE_TYPE_READY_TO_CAPTURE, 3);
 
                 WaitCaptureComplete(Settings.Timeout);
@@ -462,7 +462,7 @@ namespace CalveRio.EPIBuilder.CybeNex
 
                 // We should be ready to capture - set the VP if enabled
                 if (settings.VoicePrompts)
-                    ((iCAM7000DeviceLib.IiCamDeviceControl)camDeviceControl).ControlIndicator(
+                    camDeviceControl.ControlIndicator(
                         (int)iCAM7000DeviceLib.IcamDeviceInfoStatusType.ICAM_DEVICE_INFO_STATUS_COMMON_VOICE_GUIDE, (int)iCAM7000DeviceLib.IcamVoiceType.ICAM_VOICE_TYPE_READY_TO_CAPTURE, 3);
             }
         }
@@ -533,13 +533,13 @@ namespace CalveRio.EPIBuilder.CybeNex
             {
                 // Preview types 1 to 3 are full, half and quarter of 480 x 640: type 3 gives 120 x
                 // 160.
-                case 1:
+                case FaceImagePreviewType.IS_FI_480X640:
                     return new Size(dxFacePreview, dyFacePreview);
 
-                case 2:
+                case FaceImagePreviewType.IS_FI_240X320:
                     return new Size(dxFacePreview / 2, dyFacePreview / 2);
 
-                case 3:
+                case FaceImagePreviewType.IS_FI_120X160:
                     return new Size(dxFacePreview / 4, dyFacePreview / 4);
 
                 default:
@@ -635,7 +635,7 @@ namespace CalveRio.EPIBuilder.CybeNex
             // Reaching here means no completion handler cleared m_fCaptureRunning before the
             // deadline, so the flag is cleared first to let a later StartIrisCapture run instead
             // of failing with ErrCaptureRunning.
-            throw new IcamException(unchecked((int)0x84000009));
+            throw new IcamException(IcamError.IS_ERROR_TIMEOUT);
         }
 
         /// <summary>
