@@ -151,10 +151,10 @@ public class IrisPlugin : IEPICaptureDriver
             // Uses the settings as last loaded or merged; no dialog is shown.
             Device.DoIrisCapture (Settings.WhichEyes, (EPIBioBIRPurpose) Settings.Purpose);
         }
-        catch (Exception sex)
+        catch (Exception ex)
         {
             // Wraps the device exception with a localized message for the host.
-            ErrorUtils.ThrowWrapMessage (Strings.ErrCaptureIrisGeneral, sex);
+            ErrorUtils.ThrowWrapMessage (Strings.ErrCaptureIrisGeneral, ex);
         }
     }
 
