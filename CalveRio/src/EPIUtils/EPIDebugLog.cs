@@ -52,9 +52,7 @@ namespace EPIUtils
                 // Both the per-user and machine-wide values are checked; see QueryDebugFlag.
                 if (QueryDebugFlag(stRegValue))
                 {
-                    // The `as` cast yields null if the object lacks IGAError, and the next line
-                    // then throws into the catch below.
-                    gaerror = new EPIBUILDER.GAError() as IGAError;
+                    gaerror = new EPIBUILDER.GAError();
                     gaerror.Initialize();
                 }
             }
