@@ -116,10 +116,7 @@ namespace CalveRio.EPIBuilder.CybeNex
 		/// </summary>
 		private void ShowPrompt(string st, string st2, bool fError)
 		{
-			var colorNotError = SystemColors.ControlText;
-			var colorError = Color.Red;
-
-			Color color = fError ? colorError : colorNotError;
+			Color color = fError ? Color.Red : SystemColors.ControlText;
 
 			txtPrompt.Text = st;
 			txtPrompt.ForeColor = color;
@@ -262,7 +259,6 @@ namespace CalveRio.EPIBuilder.CybeNex
 			/// Iris info for eyes we skipped will NOT be returned in the result data.
 			if (PromptForMissingEyes)
 			{
-				Irises.GetEye(EyeType.IRISIDI_LEFT_IRIS);
 				// Index 0 means not missing; any higher index removes that eye from the capture.
 				// With WhichEyes holding both bits and the left index at 2, only the right eye is
 				// captured. An index of -1 (no selection) does not skip the eye.
@@ -270,7 +266,6 @@ namespace CalveRio.EPIBuilder.CybeNex
 				{
 					WhichEyes &= ~EyeType.IRISIDI_LEFT_IRIS;
 				}
-				Irises.GetEye(EyeType.IRISIDI_RIGHT_IRIS);
 				if (listMissingRight.SelectedIndex > 0)
 				{
 					WhichEyes &= ~EyeType.IRISIDI_RIGHT_IRIS;
