@@ -123,9 +123,7 @@ namespace EPIUtils
 				throw new System.ArgumentException();
 			}
 
-			Bitmap image = null;
-
-			image = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			Bitmap image = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
 			Rectangle r = new Rectangle(0, 0, image.Width, image.Height);
 
@@ -154,17 +152,17 @@ namespace EPIUtils
 				return size;
 			}
 
-			bool neg = false;
+			bool negWidth = false;
 			if (size.Width < 0)
 			{
-				neg = true;
+				negWidth = true;
 				size.Width = -size.Width;
 			}
 
-			bool neg2 = false;
+			bool negHeight = false;
 			if (size.Height < 0)
 			{
-				neg2 = true;
+				negHeight = true;
 				size.Height = -size.Height;
 			}
 
@@ -177,12 +175,12 @@ namespace EPIUtils
 				size.Width = sizeRatio.Width * size.Height / sizeRatio.Height;
 			}
 
-			if (neg)
+			if (negWidth)
 			{
 				size.Width = -size.Width;
 			}
 
-			if (neg2)
+			if (negHeight)
 			{
 				size.Height = -size.Height;
 			}
