@@ -4,10 +4,10 @@ namespace iCAM7000DeviceLib
     using System;
 
     /// <summary>
-    /// TypeLibType(4288) marks a dual, dispatchable interface, so both the method order and the
+    /// These TypeLibType flags mark a dual, dispatchable interface, so both the method order and the
     /// DispIds have to match the type library.
     /// </summary>
-    [Guid("D13E694F-ED47-47CA-A772-6BE6F121A5EE"), TypeLibType(4288), ComImport]
+    [Guid("D13E694F-ED47-47CA-A772-6BE6F121A5EE"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable), ComImport]
     public interface IiCamDeviceControl
     {
         /// <summary>

@@ -4,10 +4,10 @@ namespace iCAM7000DeviceLib
     using System;
 
     /// <summary>
-    /// InterfaceType(2) makes this a dispatch-only source interface, so the device calls handlers
+    /// InterfaceIsIDispatch makes this a dispatch-only source interface, so the device calls handlers
     /// by DispId rather than by vtable order.
     /// </summary>
-    [ComImport, TypeLibType(4096), InterfaceType(2), Guid("C590C14F-7B7E-40D6-A3A1-6F3A4160E98B")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("C590C14F-7B7E-40D6-A3A1-6F3A4160E98B")]
     public interface _IiCamDeviceControlEvents
     {
         /// <summary>

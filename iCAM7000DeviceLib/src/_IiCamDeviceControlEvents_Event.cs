@@ -6,7 +6,7 @@ namespace iCAM7000DeviceLib
     /// The managed face of the source interface: adding a handler to one of these events makes
     /// the runtime create the event provider named here, which advises a sink on the device.
     /// </summary>
-    [ComVisible(false), TypeLibType(16), ComEventInterface(typeof(_IiCamDeviceControlEvents), typeof(_IiCamDeviceControlEvents_EventProvider))]
+    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden), ComEventInterface(typeof(_IiCamDeviceControlEvents), typeof(_IiCamDeviceControlEvents_EventProvider))]
     public interface _IiCamDeviceControlEvents_Event
     {
         event _IiCamDeviceControlEvents_OnGetLiveFaceImageEventHandler OnGetLiveFaceImage;
