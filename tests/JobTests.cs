@@ -1,4 +1,4 @@
-// One test a job (J1-J13), through the plug-in as the host joins it, behind the licence check.
+// One test a job, through the plug-in as the host joins it, behind the licence check.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -30,7 +30,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J1_CreatedByProgId_SpeaksFrenchWhenLanguageIsFR()
+    public void CreatedByProgId_SpeaksFrenchWhenLanguageIsFR()
     {
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ProductKey))
             key.SetValue("Language", "FR");
@@ -48,7 +48,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J2_IdentifiesItselfAndTheConnectedDevice()
+    public void IdentifiesItselfAndTheConnectedDevice()
     {
         IrisPlugin plugin = new IrisPlugin();
         Assert.Equal("EPICAPUI_IrisIDiCAM7000Iris", plugin.DriverNameShort);
@@ -69,7 +69,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J3_ReportsCapabilities_AndRefusesUnsupportedCalls()
+    public void ReportsCapabilities_AndRefusesUnsupportedCalls()
     {
         IrisPlugin plugin = new IrisPlugin();
         Assert.True(plugin.get_IsDriverCapable(0, EPIDriverCapabilities.EPIDC_SUPPORTS_MULTIPLE_IRIS_AREAS));
@@ -79,7 +79,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J4_ConfigureUI_OkSavesTheSettings_CancelThrows()
+    public void ConfigureUI_OkSavesTheSettings_CancelThrows()
     {
         IrisPlugin plugin = new IrisPlugin();
         string shown = null;
@@ -104,7 +104,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J5_InitDevice_IsRefusedByTheLicenceCheck()
+    public void InitDevice_IsRefusedByTheLicenceCheck()
     {
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + ProductKey + @"\Installed", "Location", Path.GetTempPath());
         Exception ex = Assert.ThrowsAny<Exception>(() => new IrisPlugin().InitDevice(null, 0, null));
@@ -112,7 +112,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J6_DriverExtraData_MergesHostSettings_AndSizesTheIrisSet()
+    public void DriverExtraData_MergesHostSettings_AndSizesTheIrisSet()
     {
         IrisPlugin plugin = new IrisPlugin();
         TestHost.InitBehindLicence(plugin, 0);
@@ -126,7 +126,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J7_Capture_FillsBothEyes_AndTellsEachMistake()
+    public void Capture_FillsBothEyes_AndTellsEachMistake()
     {
         TestHost.Scene(true, true);
         IrisPlugin plugin = TestHost.NewSession();
@@ -158,7 +158,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J8_CaptureUI_ShowsQuality_AndAcceptReturnsTheEyes()
+    public void CaptureUI_ShowsQuality_AndAcceptReturnsTheEyes()
     {
         TestHost.SaveSettings(s => s.ShowNumericQualityScore = true);
         TestHost.Scene(true, true);
@@ -181,7 +181,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J9_GetImage_ImagesThenInfosThenError()
+    public void GetImage_ImagesThenInfosThenError()
     {
         TestHost.SaveSettings(s => s.WhichEyes = EyeType.IRISIDI_LEFT_IRIS);
         TestHost.Scene(false, true);
@@ -195,7 +195,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J10_LiveMode_DrawsPreviewScaledAndCentred_AndReportsErrors()
+    public void LiveMode_DrawsPreviewScaledAndCentred_AndReportsErrors()
     {
         TestHost.Scene(true, false, true, true);
         TestHost.Callback callback = new TestHost.Callback();
@@ -230,7 +230,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J11_CloseDevice_Disconnects()
+    public void CloseDevice_Disconnects()
     {
         using (Form window = new Form())
         {
@@ -245,7 +245,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J12_RegistersAndUnregistersTheCaptureDevice()
+    public void RegistersAndUnregistersTheCaptureDevice()
     {
         string stKey = ProductKey + @"\CaptureDevices\{6a180bb1-b133-4b7b-a3e4-0ba6c3491ed4}";
         IrisPlugin.RegisterFunction(typeof(IrisPlugin));
@@ -255,7 +255,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void J13_TraceFlag_SendsMessagesToConsoleAndHostTrace()
+    public void TraceFlag_SendsMessagesToConsoleAndHostTrace()
     {
         TextWriter stdout = Console.Out, stderr = Console.Error;
         StringWriter console = new StringWriter(), trace = new StringWriter();
